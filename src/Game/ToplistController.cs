@@ -134,9 +134,10 @@ namespace HeliumPig.Game
                                     _name = "Nameless";
                                 lastName = _name;
 
-                                // Adds the score, re-sorts, then drops the last entry so the list
-                                // always keeps exactly ten.
-                                _scores.Add(new HighscoreEntry(_name, newScore));
+                                // Inserts the score at rank i, ahead of equal scores (the sort is
+                                // stable), re-sorts, then drops the last entry so the list always
+                                // keeps exactly ten.
+                                _scores.Insert(i, new HighscoreEntry(_name, newScore));
                                 var sortedList = _scores.OrderByDescending(HighScoreEntry => HighScoreEntry.Score);
                                 _scores = sortedList.ToList(); 
                                 _scores.Remove(_scores.Last());
