@@ -10,12 +10,10 @@ namespace Rust0Engine.core
 	{
 		private static ContentManager content;
 
-		public static GraphicsDevice GraphicsDevice { get; private set; }
-
 		public static void Initialize(ContentManager contentManager, GraphicsDevice graphicsDevice)
 		{
+			// Content is loaded through the ContentManager alone; nothing needs the device here.
 			content = contentManager;
-			GraphicsDevice = graphicsDevice;
 		}
 
 		public static T Get<T>(string name)

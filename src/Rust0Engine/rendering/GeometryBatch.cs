@@ -10,13 +10,10 @@ namespace Rust0Engine.rendering
 	{
 		private static readonly Dictionary<string, GeometryBatch> batches = new Dictionary<string, GeometryBatch>();
 
-		public GraphicsDevice GraphicsDevice { get; }
-
 		public bool EnableLighting;
 
-		private GeometryBatch(GraphicsDevice graphicsDevice, bool enableLighting)
+		private GeometryBatch(bool enableLighting)
 		{
-			GraphicsDevice = graphicsDevice;
 			EnableLighting = enableLighting;
 		}
 
@@ -25,7 +22,7 @@ namespace Rust0Engine.rendering
 		*/
 		public static GeometryBatch CreateBatch(string name, GraphicsDevice graphicsDevice, bool enableLighting)
 		{
-			GeometryBatch batch = new GeometryBatch(graphicsDevice, enableLighting);
+			GeometryBatch batch = new GeometryBatch(enableLighting);
 			batches[name] = batch;
 			return batch;
 		}
