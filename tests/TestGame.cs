@@ -1,6 +1,8 @@
 extern alias game;
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.IsolatedStorage;
 using HeliumPig;
 using HeliumPig.Game;
 using Microsoft.Xna.Framework;
@@ -20,7 +22,7 @@ namespace HeliumPig.Tests
 		public readonly StringWriter Output = new StringWriter();
 
 		// Kept from the collector, whose finalizers would release windows still in use.
-		private static readonly System.Collections.Generic.List<TestGame> games = new System.Collections.Generic.List<TestGame>();
+		private static readonly List<TestGame> games = new List<TestGame>();
 
 		public TestGame(string answers = "")
 		{
@@ -34,10 +36,9 @@ namespace HeliumPig.Tests
 
 		public static void ClearFiles()
 		{
-			foreach (string name in new[] { "settings.dat", "trial.dat", "scores.lol" })
-				using (var store = System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication())
-					if (store.FileExists(name))
-						store.DeleteFile(name);
+			using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+				foreach (string name in store.GetFileNames())
+					store.DeleteFile(name);
 		}
 
 		public void Frames(int count)
