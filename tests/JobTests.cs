@@ -189,7 +189,7 @@ namespace HeliumPig.Tests
 				saved[0] = DateTime.UtcNow.AddSeconds(-LifeController.LifeRechargeTime - Convert.ToSingle(saved[2]) - 2).ToString();
 				FileSystem.WriteFile("trial.dat", saved, System.IO.FileMode.Create);
 				game.Activate();
-				Assert.Equal(1, LifeController.RemainingLives);
+				Assert.Equal(2, LifeController.RemainingLives);
 			}
 		}
 

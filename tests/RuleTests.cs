@@ -128,11 +128,12 @@ namespace HeliumPig.Tests
 			LifeController.update();
 			Assert.Equal(3, LifeController.RemainingLives);
 
-			// 400 s since the save give two lives with 100 s left over.
-			FileSystem.WriteFile("trial.dat", new[] { DateTime.UtcNow.AddSeconds(-400).ToString(), "0", "0" }, FileMode.Create);
+			// Saved 100 s before a life and 350 s away: 400 s since the period began give two
+			// lives, with 100 s of the next 150 s gone.
+			FileSystem.WriteFile("trial.dat", new[] { DateTime.UtcNow.AddSeconds(-350).ToString(), "0", "100" }, FileMode.Create);
 			LifeController.StartUp();
 			Assert.Equal(2, LifeController.RemainingLives);
-			Assert.Equal("1:40", LifeController.TimeSTR);
+			Assert.InRange(LifeController.TimeToNextLife.TotalSeconds, 49, 50);
 
 			FileSystem.WriteFile("trial.dat", new[] { DateTime.UtcNow.AddSeconds(-1000).ToString(), "1", "0" }, FileMode.Create);
 			LifeController.StartUp();

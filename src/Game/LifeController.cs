@@ -34,22 +34,23 @@ namespace HeliumPig.Game
                     DateTime date = DateTime.Parse(data[0]);
                     DateTime now = DateTime.UtcNow;
 
-                    // Saved time minus now is negative, so Math.Abs below turns the sum into
-                    // elapsed seconds plus the saved countdown.
+                    // Saved time minus now is minus the seconds away, so the sum below is the
+                    // seconds since the current 150 s began: a full period less the saved countdown,
+                    // plus the time away.
                     TimeSpan difference = date - now;
-                    float secsTo = Math.Abs((float)difference.TotalSeconds + Convert.ToSingle(data[2]));
+                    float secsTo = LifeRechargeTime - (float)difference.TotalSeconds - Convert.ToSingle(data[2]);
 
                     remainingLives = Convert.ToInt32(data[1]);
 
                     // Each full 150 s converts into one life, capped at MaxLives; e.g. 400 s gives
-                    // two lives with 100 s left over.
+                    // two lives with 100 s of the next 150 s gone, so 50 s left to wait.
                     while (secsTo >= LifeRechargeTime)
                     {
                         remainingLives = (int)MathHelper.Min(MaxLives, remainingLives + 1);
                         secsTo -= LifeRechargeTime;
                     }
 
-                    secsToNextLife = secsTo;
+                    secsToNextLife = LifeRechargeTime - secsTo;
                 }
                 else
                 {
