@@ -145,7 +145,6 @@ namespace HeliumPig.Tests
 			Console.SetIn(new StringReader(answer));
 			Console.SetOut(new StringWriter());
 			ToplistController.CompareScores(score);
-			Scene.Unpause();
 		}
 
 		[Fact]
@@ -168,6 +167,7 @@ namespace HeliumPig.Tests
 
 			ToplistController.Validate();
 			Submit(20, "");
+			Assert.False(Scene.Paused);
 			Assert.Equal("Tie", ToplistController.GetEntry(1)[0]);
 			Assert.True(ToplistController.LastUpdatedEntry == -1);
 

@@ -119,8 +119,8 @@ namespace HeliumPig.Game
                     {
                         List<HighscoreEntry> _scores = scores.ToList();
                         string _name = "";
-                        // The scene stays paused until the keyboard callback runs; if the dialog
-                        // is cancelled (null result), nothing unpauses it here.
+                        // The scene stays paused until the keyboard callback runs, whether a
+                        // name is entered or the dialog is cancelled (null result).
                         Scene.Pause();
 
                         string advent = i == 0 ? "st" : i == 1 ? "nd" : i == 2 ? "rd" : "th";
@@ -149,6 +149,10 @@ namespace HeliumPig.Game
                                 // Cleared after saving, so the same game cannot submit a second
                                 // entry.
                                 isValid = false;
+                            }
+                            else
+                            {
+                                Scene.Unpause();
                             }
                         }, null);
                         break;

@@ -72,6 +72,7 @@ namespace HeliumPig.Game
                 RemoveFromGame();
                 pool.Enqueue(this);
                 active.Remove(this);
+                return;
             }
 
             if (Balloon == null)
