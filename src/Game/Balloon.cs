@@ -28,7 +28,7 @@ namespace HeliumPig.Game
 			RemoveFromGame();
 			
 			if(animation == null) {
-				animation = new Animation(new Rectangle(376,47,11,25), 7, 1f, (AnimationLoopMode)0, (AnimationFramesetDirection)0, (AnimationDirection)0);
+				animation = new Animation(new Rectangle(376,47,11,25), 7, 1f, AnimationLoopMode.NONE, AnimationFramesetDirection.HORIZONTAL, AnimationDirection.NONE);
 				animation.SpriteOrigin = new Vector2(0.5f,0.25f);
 			}
 		}

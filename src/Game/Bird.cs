@@ -24,11 +24,11 @@ namespace HeliumPig.Game
 		{
 			RemoveFromGame();
 			
-			animations.Add(new Animation(new Rectangle(332,0,15,12), 3, 0.1f, (AnimationLoopMode)2, (AnimationFramesetDirection)0, (AnimationDirection)1));
+			animations.Add(new Animation(new Rectangle(332,0,15,12), 3, 0.1f, AnimationLoopMode.PING_PONG, AnimationFramesetDirection.HORIZONTAL, AnimationDirection.FORWARD));
 			animations[0].SpriteOrigin = new Vector2(0.5f,0.5f);
-			animations.Add(new Animation(new Rectangle(332,12,15,12), 3, 0.1f, (AnimationLoopMode)2, (AnimationFramesetDirection)0, (AnimationDirection)1));
+			animations.Add(new Animation(new Rectangle(332,12,15,12), 3, 0.1f, AnimationLoopMode.PING_PONG, AnimationFramesetDirection.HORIZONTAL, AnimationDirection.FORWARD));
 			animations[1].SpriteOrigin = new Vector2(0.5f,0.5f);
-			animations.Add(new Animation(new Rectangle(332,24,15,12), 3, 0.1f, (AnimationLoopMode)2, (AnimationFramesetDirection)0, (AnimationDirection)1));
+			animations.Add(new Animation(new Rectangle(332,24,15,12), 3, 0.1f, AnimationLoopMode.PING_PONG, AnimationFramesetDirection.HORIZONTAL, AnimationDirection.FORWARD));
 			animations[2].SpriteOrigin = new Vector2(0.5f,0.5f);
 		}
 		

@@ -22,7 +22,7 @@ namespace HeliumPig.Game
 		{
 			RemoveFromGame();
 			
-			animations.Add(new Animation(new Rectangle(388,25,28,12), 1, 0.1f, (AnimationLoopMode)2, (AnimationFramesetDirection)0, (AnimationDirection)1));
+			animations.Add(new Animation(new Rectangle(388,25,28,12), 1, 0.1f, AnimationLoopMode.PING_PONG, AnimationFramesetDirection.HORIZONTAL, AnimationDirection.FORWARD));
 			animations[0].SpriteOrigin = new Vector2(0.5f,0.5f);
 		}
 		

@@ -21,7 +21,7 @@ namespace HeliumPig.Game
 		{
 			RemoveFromGame();
 			
-			animations.Add(new Animation(new Rectangle(350,37,18,10), 9, 1f, (AnimationLoopMode)2, (AnimationFramesetDirection)0, (AnimationDirection)0));
+			animations.Add(new Animation(new Rectangle(350,37,18,10), 9, 1f, AnimationLoopMode.PING_PONG, AnimationFramesetDirection.HORIZONTAL, AnimationDirection.NONE));
 			animations[0].SpriteOrigin = new Vector2(0.5f,1f);
 		}
 		

@@ -13,7 +13,7 @@ namespace HeliumPig.Game
     {
 		public Particle_Balloon_Pop()
 		{
-			animations.Add(new Animation(new Rectangle(332,47,11,11), 4, 0.125f, (AnimationLoopMode)1, (AnimationFramesetDirection)0, (AnimationDirection)1));
+			animations.Add(new Animation(new Rectangle(332,47,11,11), 4, 0.125f, AnimationLoopMode.FORWARD, AnimationFramesetDirection.HORIZONTAL, AnimationDirection.FORWARD));
 		}
 		
 		public override void Reset(ParticleEmitter parent)
