@@ -41,7 +41,7 @@ namespace HeliumPig.Game
 			obj.Position = new Vector2(820f, 240f + Calculator.RandomFloatNP * 200f);
 			obj.positionTimer = Calculator.RandomFloat;
 			obj.Scale = new Vector2(12f);
-			obj.birdType = Rust0Engine.utils.Calculator.Random.Next(0,3);
+			obj.birdType = Calculator.Random.Next(0,3);
 			
 			active.Add(obj);
 			return obj;

@@ -179,8 +179,8 @@ namespace HeliumPig.Game
         {
             Camera mainCamera = Camera.Get(0);
             // The 200x120 orthographic view matches the size of sceneBuffer and RECT_BG_FRAME.
-            mainCamera.setOrthographic((float)200, (float)(-120),-40f, (float)(40));
-            mainCamera.Position = new Vector3(0, (float)(0), (float)(20));
+            mainCamera.setOrthographic(200f, -120f, -40f, 40f);
+            mainCamera.Position = new Vector3(0, 0, 20);
             mainCamera.LookAt(Vector3.Zero);
             sceneBuffer = new RenderTarget2D(GameMain.Graphicsdevice, 200, 120, false, SurfaceFormat.Color, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
             SpriteSheet = AssetManager.Get<Texture2D>("textures\\heliumpig1");
@@ -196,8 +196,8 @@ namespace HeliumPig.Game
 
             AppleSize = 1f;
 
-            Bling apple = new Bling(new Vector2(261, 109), 1);
-            Bling apple2 = new Bling(new Vector2(586, 165), 5);
+            new Bling(new Vector2(261, 109), 1);
+            new Bling(new Vector2(586, 165), 5);
            
         
 

@@ -120,7 +120,7 @@ namespace HeliumPig.Game
                 velocity.Y *= -0.4f;
             }
 
-            if ((GameInstance.State == GameState.Playing))
+            if (GameInstance.State == GameState.Playing)
             {
                 legRotation[0] += GameObject.DeltaTime * 3 * GameInstance.Speed;
                 legRotation[1] += GameObject.DeltaTime * 3 * GameInstance.Speed;

@@ -163,8 +163,7 @@ namespace HeliumPig.Game
 
         public static string[] GetEntry(int idx)
         {
-            string[] entry = new[] { scores[idx].Name, scores[idx].Score.ToString() };
-            return entry;
+            return new[] { scores[idx].Name, scores[idx].Score.ToString() };
         }
     }
 }
