@@ -5,6 +5,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Phone.Tasks;
 using Rust0Engine.scenemanager;
 using Rust0Engine.core;
@@ -256,7 +257,7 @@ namespace HeliumPig.Game
             _old = _current;
             _current = GamePad.GetState(PlayerIndex.One);
                      
-            List<Microsoft.Xna.Framework.Input.Touch.GestureSample> gestures = Gesture.GetState();
+            List<GestureSample> gestures = Gesture.GetState();
 
             // Distance accumulates in every state, including the menus at Speed 3, so the scenery
             // keeps scrolling behind the menu. Reset sets it back to 0 when a game starts.
@@ -382,9 +383,9 @@ namespace HeliumPig.Game
                             GameMain.ShutDown();
                         }
 
-                        foreach (Microsoft.Xna.Framework.Input.Touch.GestureSample sample in gestures)
+                        foreach (GestureSample sample in gestures)
                         {
-                            if (sample.GestureType == Microsoft.Xna.Framework.Input.Touch.GestureType.Tap)
+                            if (sample.GestureType == GestureType.Tap)
                             {
                                 // This check is outside the else-if chain below, so a tap in the
                                 // top-left corner can trigger feedback as well as one of the other
@@ -441,9 +442,9 @@ namespace HeliumPig.Game
                         }
 
                         // On the info screen, any tap returns to the menu, as does Back.
-                        foreach (Microsoft.Xna.Framework.Input.Touch.GestureSample sample in gestures)
+                        foreach (GestureSample sample in gestures)
                         {
-                            if (sample.GestureType == Microsoft.Xna.Framework.Input.Touch.GestureType.Tap)
+                            if (sample.GestureType == GestureType.Tap)
                             {
                                 State = GameState.MainMenu;
                             }
@@ -477,9 +478,9 @@ namespace HeliumPig.Game
                         }
 
                         bool nextState = false;
-                        foreach (Microsoft.Xna.Framework.Input.Touch.GestureSample sample in gestures)
+                        foreach (GestureSample sample in gestures)
                         {
-                            if (sample.GestureType == Microsoft.Xna.Framework.Input.Touch.GestureType.Tap)
+                            if (sample.GestureType == GestureType.Tap)
                             {
                                 Speed = 0;
                                 nextState = true;
@@ -503,9 +504,9 @@ namespace HeliumPig.Game
                         State = GameState.MainMenu;
                     }
 
-                    foreach (Microsoft.Xna.Framework.Input.Touch.GestureSample sample in gestures)
+                    foreach (GestureSample sample in gestures)
                     {
-                        if (sample.GestureType == Microsoft.Xna.Framework.Input.Touch.GestureType.Tap)
+                        if (sample.GestureType == GestureType.Tap)
                         {
                             State = GameState.MainMenu;
                         }
