@@ -116,7 +116,7 @@ namespace HeliumPig.Game
                 }
                 Pig = new Pig();
                 // This goes through the static instance, so Create must have run before any Reset.
-                instance.balloonTimer = 4;
+                instance.spawnTimer = 4;
 
                 State = GameState.Playing;
                 ToplistController.Validate();
@@ -161,7 +161,7 @@ namespace HeliumPig.Game
 
         private string tapToPlay = "PLAY!";
 
-        private float balloonTimer = 0;
+        private float spawnTimer = 0;
 
 
         private static Color[] attentionColors = new Color[] { Color.White, Color.Pink };
@@ -302,10 +302,10 @@ namespace HeliumPig.Game
 
                     if (!Scene.Paused)
                     {
-                        balloonTimer += DeltaTime;
+                        spawnTimer += DeltaTime;
                         // Spawning runs on a one-second tick while playing. The timer is reset to
                         // 0 after each tick, so leftover time is dropped rather than carried over.
-                        if (balloonTimer >= 1f)
+                        if (spawnTimer >= 1f)
                         {
                             if (Calculator.Random.Next() % 2 == 0)
                             {
@@ -342,7 +342,7 @@ namespace HeliumPig.Game
                                 }
                             }
 
-                            balloonTimer = 0;
+                            spawnTimer = 0;
                             Cloud.Create();
                         }
                     }
@@ -352,10 +352,10 @@ namespace HeliumPig.Game
                     // Menus scroll at a fixed speed, overriding whatever Speed the last run ended
                     // with.
                     Speed = 3f;
-                    balloonTimer += DeltaTime;
+                    spawnTimer += DeltaTime;
                     // The menu scenery spawns more sparsely: one tick every 3 seconds, with
                     // one-in-3, one-in-7 and one-in-9 odds.
-                    if (balloonTimer >= 3f)
+                    if (spawnTimer >= 3f)
                     {
                         Cloud.Create();
                         if (Calculator.Random.Next() % 3 == 0)
@@ -373,7 +373,7 @@ namespace HeliumPig.Game
                             Obstacle.Create();
                         }
 
-                        balloonTimer = 0;
+                        spawnTimer = 0;
                     }
 
                     if (State == GameState.MainMenu)

@@ -102,7 +102,7 @@ namespace HeliumPig.Game
 
         public static void SortScores()
         {
-            var sortedList = scores.OrderByDescending(HighscoreEntry => HighscoreEntry.Score);
+            var sortedList = scores.OrderByDescending(entry => entry.Score);
             scores = sortedList.ToArray();
         }
 
@@ -123,8 +123,8 @@ namespace HeliumPig.Game
                         // name is entered or the dialog is cancelled (null result).
                         Scene.Pause();
 
-                        string advent = i == 0 ? "st" : i == 1 ? "nd" : i == 2 ? "rd" : "th";
-                        Guide.BeginShowKeyboardInput(PlayerIndex.One, "Congratulations!", (i + 1) + advent + " in top 10!", lastName, asyncResult =>
+                        string ordinalSuffix = i == 0 ? "st" : i == 1 ? "nd" : i == 2 ? "rd" : "th";
+                        Guide.BeginShowKeyboardInput(PlayerIndex.One, "Congratulations!", (i + 1) + ordinalSuffix + " in top 10!", lastName, asyncResult =>
                         {
                             string result = Guide.EndShowKeyboardInput(asyncResult);
                             if (result != null)
@@ -138,7 +138,7 @@ namespace HeliumPig.Game
                                 // stable), re-sorts, then drops the last entry so the list always
                                 // keeps exactly ten.
                                 _scores.Insert(i, new HighscoreEntry(_name, newScore));
-                                var sortedList = _scores.OrderByDescending(HighScoreEntry => HighScoreEntry.Score);
+                                var sortedList = _scores.OrderByDescending(entry => entry.Score);
                                 _scores = sortedList.ToList(); 
                                 _scores.Remove(_scores.Last());
                                 scores = _scores.ToArray();
