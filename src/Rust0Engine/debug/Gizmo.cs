@@ -1,6 +1,6 @@
-using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Rust0Engine.utils;
 
 namespace Rust0Engine.debug
 {
@@ -67,8 +67,7 @@ namespace Rust0Engine.debug
 
 		private static Vector3 circlePoint(int i, int segments)
 		{
-			float angle = MathHelper.TwoPi * i / segments;
-			return new Vector3((float)Math.Cos(angle) * 0.5f, (float)Math.Sin(angle) * 0.5f, 0f);
+			return new Vector3(Calculator.RadToV2(MathHelper.TwoPi * i / segments) * 0.5f, 0f);
 		}
 	}
 }
